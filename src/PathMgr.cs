@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// 路径管理类
+/// </summary>
+public class PathMgr
+{
+    /// <summary>
+    /// 开始界面UI路径
+    /// </summary>
+    public const string pathMainUI = "UI/MainUI";
+    /// <summary>
+    /// Same path string that GameControl.BuildStone loads stones from.
+    /// </summary>
+    public const string pathStoneItem = "Game/Stone/StoneItem";
+}
