@@ -1,19 +1,4 @@
 /// <summary>
-/// 对应的面板名称
-/// </summary>
-public enum ViewName
-{
-    /// <summary>
-    /// 主界面
-    /// </summary>
-    Main,
-    /// <summary>
-    /// 结算界面
-    /// </summary>
-    Result,
-}
-
-/// <summary>
 /// 记录每个栈元素的数据类
 /// </summary>
 public class ViewData
