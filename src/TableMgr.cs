@@ -43,6 +43,15 @@ public class TableMgr  {
             }
         }
 
+        m_Language = GetTable<Td_Language>("Language");
+        for (int i = 0; i < m_Language.sheets[0].list.Count; i++)
+        {
+            if (!dicLanguage.ContainsKey(m_Language.sheets[0].list[i].Key))
+            {
+                dicLanguage.Add(m_Language.sheets[0].list[i].Key, m_Language.sheets[0].list[i]);
+            }
+        }
+
     }
 
     /// <summary>
