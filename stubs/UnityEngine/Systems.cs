@@ -14,7 +14,6 @@ namespace UnityEngine
     {
         ChineseSimplified,
         ChineseTraditional,
-        Dutch,
         English,
         French,
         German,
@@ -68,7 +67,6 @@ namespace UnityEngine
                 {
                     case "zh":
                         return culture.Name.Contains("Hant") || culture.Name.EndsWith("TW") || culture.Name.EndsWith("HK") ? SystemLanguage.ChineseTraditional : SystemLanguage.ChineseSimplified;
-                    case "nl": return SystemLanguage.Dutch;
                     case "fr": return SystemLanguage.French;
                     case "de": return SystemLanguage.German;
                     case "it": return SystemLanguage.Italian;

@@ -498,11 +498,5 @@ namespace UnityEngine
             Input.s_MouseHeld = false;
             Input.s_MouseUp = true;
             Frame();
-        }
-
-        /// <summary>
-        /// Every active object in the scene, parents before children.
-        /// </summary>
-        public static IEnumerable<GameObject> Objects() => World.s_Objects.Where(go => go.activeInHierarchy).ToList();
-    }
+        }    }
 }
