@@ -193,32 +193,30 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f) => Get(Data.floats, key, defaultValue);
         public static string GetString(string key, string defaultValue = "") => Get(Data.strings, key, defaultValue);
 
-        public static void SetInt(string key, int value)
+        /// <summary>
+        /// A key holds one value of one type at a time.
+        /// </summary>
+        static void Set<T>(Dictionary<string, T> values, string key, T value)
         {
-            DeleteKey(key);
-            Data.ints[key] = value;
+            Remove(key);
+            values[key] = value;
             Save();
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            DeleteKey(key);
-            Data.floats[key] = value;
-            Save();
-        }
-
-        public static void SetString(string key, string value)
-        {
-            DeleteKey(key);
-            Data.strings[key] = value;
-            Save();
-        }
-
-        public static void DeleteKey(string key)
+        static void Remove(string key)
         {
             Data.ints.Remove(key);
             Data.floats.Remove(key);
             Data.strings.Remove(key);
+        }
+
+        public static void SetInt(string key, int value) => Set(Data.ints, key, value);
+        public static void SetFloat(string key, float value) => Set(Data.floats, key, value);
+        public static void SetString(string key, string value) => Set(Data.strings, key, value);
+
+        public static void DeleteKey(string key)
+        {
+            Remove(key);
             Save();
         }
 

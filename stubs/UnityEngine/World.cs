@@ -151,7 +151,8 @@ namespace UnityEngine
             .Where(b => b.m_Awoken && b.enabled).ToList();
 
         /// <summary>
-        /// One frame: Start, Update, due Invokes, LateUpdate, then destruction and a scene load.
+        /// One frame: Start, Update, due Invokes, LateUpdate, then destruction and a scene load. A
+        /// script added during the frame joins in the next one.
         /// </summary>
         internal static void Frame(float deltaTime)
         {
@@ -183,7 +184,7 @@ namespace UnityEngine
                     Send(call.target, call.method);
                 }
             }
-            foreach (var b in Behaviours().Where(Live))
+            foreach (var b in behaviours.Where(Live))
             {
                 Send(b, "LateUpdate");
             }
@@ -431,9 +432,9 @@ namespace UnityEngine
             World.LoadScene(scene);
         }
 
-        public static void Frame()
+        public static void Frame(float length = FrameLength)
         {
-            World.Frame(FrameLength);
+            World.Frame(length);
         }
 
         public static void Wait(float seconds)
