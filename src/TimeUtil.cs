@@ -53,16 +53,12 @@ public class TimeUtil : MonoBehaviour
     private void Update()
     {
         // A callback may add or cancel timers, so the due ones are taken out before any runs.
-        List<TimerData> listDue = new List<TimerData>();
-        for (int i = m_ListTimer.Count - 1; i >= 0; i--)
+        for (int i = 0; i < m_ListTimer.Count; i++)
         {
             m_ListTimer[i].m_Time -= Time.deltaTime;
-            if (m_ListTimer[i].m_Time <= 0)
-            {
-                listDue.Insert(0, m_ListTimer[i]);
-                m_ListTimer.RemoveAt(i);
-            }
         }
+        List<TimerData> listDue = m_ListTimer.FindAll(timer => timer.m_Time <= 0);
+        m_ListTimer.RemoveAll(timer => timer.m_Time <= 0);
         for (int i = 0; i < listDue.Count; i++)
         {
             listDue[i].m_CallBack();
