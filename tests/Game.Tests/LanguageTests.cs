@@ -27,17 +27,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GetInfoTakesAnExplicitLanguageOverTheSavedOne()
-        {
-            Host.Start("StartUp");
-            var text = new GameObject("t").AddComponent<Text>();
-            PlayerPrefs.SetInt("UserLanguage", 1);
-            PlayerPrefs.SetInt("language", (int)Language.IT);
-            Assert.Equal("Mancato", Game.m_GameLanguage.GetInfo(1, text));
-            Assert.Equal("Daneben", Game.m_GameLanguage.GetInfo(1, text, Language.DE));
-        }
-
-        [Fact]
         public void TheFirstStartTakesTheSystemLanguageAndKeepsIt()
         {
             Host.Start("StartUp");

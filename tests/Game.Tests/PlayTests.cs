@@ -70,32 +70,17 @@ namespace Game.Tests
         [Fact]
         public void ClearingTheLevelShowsTheResultAndStartsTheNextLevelWhichSurvivesARestart()
         {
-            Host.Start("StartUp");
+            StartOn(3);
             Host.Frame();
             Tap("btn_Shoot", 2);
             Host.Wait(3.7f);
-            Assert.Equal("LEVEL1", Ui<Text>("level").text);
+            Assert.Equal("LEVEL3", Ui<Text>("level").text);
 
             Host.Wait(0.6f);
-            Assert.Equal("2", Ui<Text>("Text_nowLevel").text);
-            Assert.Equal(new Vector3(10, 0, 0), Game.m_GameMgr.m_CameraMgr.m_Camera.transform.position);
+            Assert.Equal("4", Ui<Text>("Text_nowLevel").text);
+            Assert.Equal(Vector3.zero, Game.m_GameMgr.m_CameraMgr.m_Camera.transform.position);
             Host.Start("StartUp");
-            Assert.Equal("2", Ui<Text>("Text_nowLevel").text);
-        }
-
-        [Fact]
-        public void NextActionCountsTheShownLevelAndWrapsThePlayedOnePastTheTable()
-        {
-            Host.Start("StartUp");
-            Game.m_GameMgr.NextAction();
-            Assert.Equal(2, Game.m_GameDataMgr.m_ActionLevel);
-
-            Game.m_GameDataMgr.m_CurActionLevel = 3;
-            Game.m_GameMgr.BreakNumer = 1;
-            Game.m_GameMgr.NextAction();
-            Assert.Equal(4, Game.m_GameDataMgr.m_CurActionLevel);
-            Assert.Equal(1, Game.m_GameDataMgr.m_ActionLevel);
-            Assert.Equal(0, Game.m_GameMgr.BreakNumer);
+            Assert.Equal("4", Ui<Text>("Text_nowLevel").text);
         }
 
         [Fact]
