@@ -146,23 +146,19 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Keeps its velocity and the forces given; no body is simulated here.
+    /// Keeps its velocity; forces are taken and not kept, no body is simulated here.
     /// </summary>
     public class Rigidbody : Component
     {
         public Vector3 velocity;
         public bool useGravity = true;
-        internal Vector3 m_Force;
-        internal Vector3 m_Torque;
 
         public void AddForce(float x, float y, float z)
         {
-            m_Force += new Vector3(x, y, z);
         }
 
         public void AddTorque(float x, float y, float z)
         {
-            m_Torque += new Vector3(x, y, z);
         }
     }
 

@@ -20,10 +20,8 @@ namespace UnityEngine
         /// </summary>
         public static bool operator ==(Object a, Object b) => Dead(a) || Dead(b) ? Dead(a) && Dead(b) : ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !Dead(o);
         public override bool Equals(object other) => base.Equals(other);
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name + " (" + GetType().Name + ")";
 
         /// <summary>
         /// Destroys the object at the end of the frame in which t seconds have passed.
@@ -100,8 +98,6 @@ namespace UnityEngine
             m_Active = value;
             World.Awaken(this);
         }
-
-        public bool CompareTag(string value) => tag == value;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -200,7 +196,6 @@ namespace UnityEngine
 
         public bool CompareTag(string value) => m_GameObject.tag == value;
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-        public T[] GetComponentsInChildren<T>() => m_GameObject.GetComponentsInChildren<T>();
     }
 
     public class Behaviour : Component

@@ -25,14 +25,12 @@ namespace UnityEngine
     public enum NetworkReachability
     {
         NotReachable,
-        ReachableViaCarrierDataNetwork,
         ReachableViaLocalAreaNetwork,
     }
 
     public enum LogType
     {
         Error,
-        Assert,
         Warning,
         Log,
         Exception,
@@ -101,7 +99,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
     }
 
     public enum KeyCode

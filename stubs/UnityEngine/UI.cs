@@ -35,14 +35,6 @@ namespace UnityEngine.Events
         {
             m_Calls.Add(call);
         }
-
-        public void Invoke(T0 arg0)
-        {
-            foreach (var call in m_Calls.ToArray())
-            {
-                call(arg0);
-            }
-        }
     }
 }
 
@@ -62,7 +54,6 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        public Sprite sprite;
     }
 
     public class Button : Behaviour

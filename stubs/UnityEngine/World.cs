@@ -158,7 +158,6 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             s_Time += deltaTime;
-            Time.time = (float)s_Time;
             var behaviours = Behaviours();
             foreach (var b in behaviours.Where(b => !b.m_Started && Live(b)))
             {
@@ -432,9 +431,9 @@ namespace UnityEngine
             World.LoadScene(scene);
         }
 
-        public static void Frame(float length = FrameLength)
+        public static void Frame()
         {
-            World.Frame(length);
+            World.Frame(FrameLength);
         }
 
         public static void Wait(float seconds)
@@ -499,5 +498,6 @@ namespace UnityEngine
             Input.s_MouseHeld = false;
             Input.s_MouseUp = true;
             Frame();
-        }    }
+        }
+    }
 }
