@@ -79,11 +79,15 @@ public class EventMgr
             int count = 0;
             // Key and count are re-checked each step, so listeners may be removed during dispatch.
             // If a listener at or before the current index is removed, the list shifts and the
-            // next listener is skipped.
+            // next listener is already at count.
             while (m_DicEvent.ContainsKey(eventName) && count < m_DicEvent[eventName].Count)
             {
-                m_DicEvent[eventName][count]((int)eventName, param);
-                count++;
+                EventCallBack callBack = m_DicEvent[eventName][count];
+                callBack((int)eventName, param);
+                if (m_DicEvent.ContainsKey(eventName) && m_DicEvent[eventName].IndexOf(callBack) == count)
+                {
+                    count++;
+                }
             }
         }
     }

@@ -39,7 +39,13 @@ public class GMView : ViewBase
 
         // int.Parse throws on empty or non-numeric input, leaving the level unchanged and skipping
         // the reload.
-        Singleton.Instance.m_GameDataMgr.m_CurActionLevel = int.Parse(InputChange.text);
+        int level = int.Parse(InputChange.text);
+        if (level < 1)
+        {
+            Debug.LogError("Level Error---------" + level);
+            return;
+        }
+        Singleton.Instance.m_GameDataMgr.m_CurActionLevel = level;
 
         
             if (Singleton.Instance.m_GameDataMgr.m_CurActionLevel > TableMgr.Instance.GetActionList().Count)

@@ -57,7 +57,7 @@ public class GameLanguage
         }
         set {
             // Setting the language it already holds sends no UpdateLanguage event.
-            if (language == value)
+            if (m_Language == value)
             {
                 return;
             }

@@ -115,6 +115,8 @@ public class ballMove : MonoBehaviour
         {
             return;
         }
+        // A reset still pending from an earlier miss would stop this throw mid-flight.
+        CancelInvoke("SetBall");
         Vector3 screenPos = pos;
 
         RaycastHit hit = new RaycastHit();

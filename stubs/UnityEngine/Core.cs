@@ -220,6 +220,14 @@ namespace UnityEngine
         {
             World.s_Invokes.Add(new World.Call { target = this, method = methodName, due = World.s_Time + time, repeat = repeatRate });
         }
+
+        /// <summary>
+        /// Drops this behaviour's pending calls of that name.
+        /// </summary>
+        public void CancelInvoke(string methodName)
+        {
+            World.s_Invokes.RemoveAll(call => call.target == this && call.method == methodName);
+        }
     }
 
     public class Transform : Component, IEnumerable

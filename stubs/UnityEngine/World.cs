@@ -2,7 +2,6 @@
 // the host side that a program or test drives it with: frames, taps, typing, keys and the mouse.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -419,12 +418,11 @@ namespace UnityEngine
         public const float FrameLength = 1f / 60f;
 
         /// <summary>
-        /// Ends whatever runs and loads the scene anew at time 0. Scripts run under the invariant
-        /// culture, as in Unity's player; the UI culture stays the machine's.
+        /// Ends whatever runs and loads the scene anew at time 0. Scripts run under the machine's
+        /// culture, as on a device.
         /// </summary>
         public static void Start(string scene)
         {
-            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             World.s_Invokes.Clear();
             World.s_Time = 0;
             Input.s_MouseHeld = false;

@@ -65,6 +65,13 @@ namespace Game.Tests
             Assert.Equal(new Vector3(540, 960, 0), Screen("frontsight"));
             Assert.Equal(0, Game.m_GameMgr.BreakNumer);
             Assert.Equal("1", Ui<Text>("Text_nowLevel").text);
+
+            Host.Wait(1f);
+            Tap("btn_Shoot", 2);
+            Host.Wait(0.7f);
+            Game.m_GameMgr.m_Ball.m_BallMove.Shoot(new Vector3(540, 960, 0));
+            Host.Wait(1.5f);
+            Assert.Equal(1, Game.m_GameMgr.BreakNumer);
         }
 
         [Fact]

@@ -29,7 +29,7 @@ namespace Game.Tests
             events.AddEvent(EventName.Down, a);
             events.DisEvent(EventName.Down, 2);
             events.DisEvent(EventName.Down, 3);
-            Assert.Equal(new[] { "a1", "self", "a3" }, calls);
+            Assert.Equal(new[] { "a1", "self", "a2", "a3" }, calls);
         }
 
         static string Day(DateTime day) => JsonUtility.ToJson(new TimeData { Year = day.Year, Mouth = day.Month, Day = day.Day });

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -24,6 +25,21 @@ namespace Game.Tests
 
             Host.Start("StartUp");
             Assert.Equal(1, Game.m_GameDataMgr.m_LoginDays);
+
+            var row = TableMgr.Instance.GetAction(1);
+            var culture = CultureInfo.CurrentCulture;
+            row.BallPosition = "0,-1.5,2";
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Host.Start("StartUp");
+                Assert.Equal(new Vector3(0, -1.5f, 2), Game.m_GameMgr.m_Ball.m_BallMove.transform.position);
+            }
+            finally
+            {
+                row.BallPosition = "0,-1,2";
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }
