@@ -21,8 +21,7 @@ public class ColorHsv
     {
         float h, s, v;
         Color.RGBToHSV(color, out h, out s, out v);
-        var hsv = new ColorHsv(h, s, v);
-        return hsv;
+        return new ColorHsv(h, s, v);
     }
 
     /// <summary>

@@ -41,7 +41,7 @@ public class EffectMgr
 
     public GameObject ShowEffect(string effectName, GameObject parent, Vector3 offset, Color color, bool isLoop = false)
     {
-        var effect = Gutil.InstanceGameObject("Effect/" + effectName, parent.gameObject);
+        var effect = Gutil.InstanceGameObject("Effect/" + effectName, parent);
         effect.transform.localPosition = offset;
         // With sound off, the prefab's AudioSource is muted, not removed.
         if (!Singleton.Instance.m_GameDataMgr.m_SoundOpen && effect.GetComponent<AudioSource>() != null)
@@ -132,7 +132,7 @@ public class EffectMgr
                 Singleton.Instance.m_TimeUtil.AddTimer(new TimerData(destoryTime, () =>
                 {
                     m_ListEffectCatch.Add(effect);
-                    effect.gameObject.SetActive(false);
+                    effect.SetActive(false);
                     effect.transform.localPosition = new Vector3(10000, 0, 0);
                 }));
             }
@@ -182,7 +182,7 @@ public class EffectMgr
     /// </summary>
     public GameObject ShowEffectLocal(string effectName, GameObject parent, Vector3 offset, bool isLoop = false)
     {
-        var effect = Gutil.InstanceGameObject("Effect/" + effectName, parent.gameObject);
+        var effect = Gutil.InstanceGameObject("Effect/" + effectName, parent);
         effect.transform.localPosition = offset;
         if (!Singleton.Instance.m_GameDataMgr.m_SoundOpen && effect.GetComponent<AudioSource>() != null)
         {

@@ -22,7 +22,7 @@ public class GameControl : MonoBehaviour
     /// </summary>
     private void ShootStone()
     {
-        StoneItem stone= BuildStone();
+        BuildStone();
     }
 
     /// <summary>

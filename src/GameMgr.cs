@@ -235,8 +235,7 @@ public class GameMgr : MonoBehaviour
         // Needs at least three numeric parts: "1.5,2,-3" gives (1.5, 2, -3); fewer parts or
         // non-numeric text throw.
         string[] arry = str.Split(',');
-        Vector3 pos = new Vector3(float.Parse(arry[0], CultureInfo.InvariantCulture), float.Parse(arry[1], CultureInfo.InvariantCulture), float.Parse(arry[2], CultureInfo.InvariantCulture));
-        return pos;
+        return new Vector3(float.Parse(arry[0], CultureInfo.InvariantCulture), float.Parse(arry[1], CultureInfo.InvariantCulture), float.Parse(arry[2], CultureInfo.InvariantCulture));
     }
 
 

@@ -87,7 +87,7 @@ public class GamePlayerView : ViewBase
         {
             // Maps progress into the bar's visible span 0.1295 to 0.8705; for example 5 of 10
             // glasses gives 0.1295 + 0.5 × 0.741 = 0.5.
-            slide_Score.value = 0.1295f + (float)Singleton.Instance.m_GameMgr.BreakNumer / (float)m_TdAction.GlassCount * 0.741f;
+            slide_Score.value = 0.1295f + (float)Singleton.Instance.m_GameMgr.BreakNumer / m_TdAction.GlassCount * 0.741f;
         }
     }
 

@@ -17,11 +17,9 @@ public class Gutil : MonoBehaviour
     /// <returns></returns>
     public static GameObject InstanceGameObject(string path, GameObject parent)
     {
-        GameObject temp = null;
-
         // Loads from a Resources folder; a missing path gives null and Instantiate throws. The
         // prefab's local position and scale are overwritten.
-        temp = Instantiate(Resources.Load(path) as GameObject, parent.transform) as GameObject;
+        GameObject temp = Instantiate(Resources.Load(path) as GameObject, parent.transform);
         temp.transform.localPosition = Vector3.zero;
         temp.transform.localScale = Vector3.one;
         return temp;
@@ -29,7 +27,7 @@ public class Gutil : MonoBehaviour
 
     public static GameObject InstanceGameObject(GameObject obj, GameObject parent)
     {
-        GameObject temp = Instantiate(obj, parent.transform) as GameObject;
+        GameObject temp = Instantiate(obj, parent.transform);
         temp.transform.localPosition = Vector3.zero;
         temp.transform.localScale = Vector3.one;
         return temp;
@@ -113,8 +111,7 @@ public class Gutil : MonoBehaviour
     /// <returns></returns>
     public static Sprite GetUISprite(string spriteName)
     {
-        Sprite temp = null;
-        temp = Resources.Load("Sprite/UI/" + spriteName, typeof(Sprite)) as Sprite;
+        Sprite temp = Resources.Load("Sprite/UI/" + spriteName, typeof(Sprite)) as Sprite;
         if (temp == null)
         {
             Debug.Log("<color=#00FFB5>Sprite</color>" + spriteName + " Not Found!!");
@@ -124,8 +121,7 @@ public class Gutil : MonoBehaviour
 
     public static Sprite GetUISpriteByPath(string spriteName)
     {
-        Sprite temp = null;
-        temp = Resources.Load(spriteName, typeof(Sprite)) as Sprite;
+        Sprite temp = Resources.Load(spriteName, typeof(Sprite)) as Sprite;
         if (temp == null)
         {
             Debug.Log("<color=#00FFB5>Sprite</color>" + spriteName + " Not Found!!");
@@ -211,8 +207,7 @@ public class Gutil : MonoBehaviour
     {
         Vector3 tv_Pos = RectTransformUtility.WorldToScreenPoint(Singleton.Instance.m_UIMgr.GetCanvas().worldCamera, obj.transform.position);
         tv_Pos.z = 0;
-        Vector3 tv_WPos = camera.ScreenToWorldPoint(tv_Pos);
-        return tv_WPos;
+        return camera.ScreenToWorldPoint(tv_Pos);
     }
 
     public static Vector2 ConvertWorldToUI(Camera camera, Vector3 wpos, RectTransform uiParent)

@@ -109,7 +109,7 @@ public class ballMove : MonoBehaviour
         }
     }
 
-    public void Shoot(Vector3 pos)
+    public void Shoot(Vector3 screenPos)
     {
         if (Ballmove)
         {
@@ -117,9 +117,7 @@ public class ballMove : MonoBehaviour
         }
         // A reset still pending from an earlier miss would stop this throw mid-flight.
         CancelInvoke("SetBall");
-        Vector3 screenPos = pos;
-
-        RaycastHit hit = new RaycastHit();
+        RaycastHit hit;
         Ray ray = _camera.ScreenPointToRay(screenPos);
 
         if (Physics.Raycast(ray, out hit) && hit.collider.tag == "window")

@@ -95,7 +95,7 @@ public class breakWin : MonoBehaviour
             }
         }
         // The parent must have a child tagged window, or wholeWindow is null here.
-        wholeWindow.gameObject.SetActive(false);
+        wholeWindow.SetActive(false);
 
         for (int i = 0; i < childs.Count; i++)
         {
