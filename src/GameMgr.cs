@@ -234,8 +234,8 @@ public class GameMgr : MonoBehaviour
     {
         // Needs at least three numeric parts: "1.5,2,-3" gives (1.5, 2, -3); fewer parts or
         // non-numeric text throw.
-        string[] arry = str.Split(',');
-        return new Vector3(float.Parse(arry[0], CultureInfo.InvariantCulture), float.Parse(arry[1], CultureInfo.InvariantCulture), float.Parse(arry[2], CultureInfo.InvariantCulture));
+        string[] parts = str.Split(',');
+        return new Vector3(float.Parse(parts[0], CultureInfo.InvariantCulture), float.Parse(parts[1], CultureInfo.InvariantCulture), float.Parse(parts[2], CultureInfo.InvariantCulture));
     }
 
 

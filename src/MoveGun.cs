@@ -39,25 +39,25 @@ public class MoveGun : MonoBehaviour {
             // is down. Otherwise the angle from right picks right or left. For example, a drag of
             // (3,4) is 36.9° from up, so MoveY is sent with +5. A zero drag gives 90° for both
             // angles, so nothing is sent.
-            float a = Vector3.Dot(Vector3.up, subPos.normalized);
-            float angle = Mathf.Acos(a) * Mathf.Rad2Deg;
+            float dotUp = Vector3.Dot(Vector3.up, subPos.normalized);
+            float angleUp = Mathf.Acos(dotUp) * Mathf.Rad2Deg;
           
-            float b=Vector3.Dot(Vector3.right, subPos.normalized);
-            float angle1 = Mathf.Acos(b) * Mathf.Rad2Deg;
+            float dotRight=Vector3.Dot(Vector3.right, subPos.normalized);
+            float angleRight = Mathf.Acos(dotRight) * Mathf.Rad2Deg;
             //0-45 45-135 135-180
-            if (angle <=45)
+            if (angleUp <=45)
             {
                 Singleton.Instance.m_EventMgr.DisEvent(EventName.MoveY,subPos.magnitude);
             }
-            else if (angle >= 135)
+            else if (angleUp >= 135)
             {
                 Singleton.Instance.m_EventMgr.DisEvent(EventName.MoveY, -subPos.magnitude);
             }
-            else if (angle1 < 45)
+            else if (angleRight < 45)
             {
                 Singleton.Instance.m_EventMgr.DisEvent(EventName.MoveX,  subPos.magnitude);
             }
-            else if(angle1>=135)
+            else if(angleRight>=135)
             {
                 Singleton.Instance.m_EventMgr.DisEvent(EventName.MoveX, -subPos.magnitude);
             }

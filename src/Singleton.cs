@@ -172,16 +172,16 @@ public class Singleton : MonoBehaviour
         }
     }
 
-    private GameDataMgr gameDateMgr;
+    private GameDataMgr gameDataMgr;
     public GameDataMgr m_GameDataMgr
     {
         get
         {
-            if (gameDateMgr == null)
+            if (gameDataMgr == null)
             {
-                gameDateMgr = new GameDataMgr();
+                gameDataMgr = new GameDataMgr();
             }
-            return gameDateMgr;
+            return gameDataMgr;
         }
     }
 

@@ -84,21 +84,20 @@ public class ballMove : MonoBehaviour
         if (!IsMiss)
         {
             float distance = (transform.position - oldPos).magnitude;
-            Vector3 dir = transform.position - oldPos;
-            var temp = Physics.RaycastAll(oldPos, dir, distance);
+            Vector3 moveDir = transform.position - oldPos;
+            var hits = Physics.RaycastAll(oldPos, moveDir, distance);
             Debug.DrawLine(transform.position, oldPos, Color.red);
-            if (temp.Length > 0)
+            if (hits.Length > 0)
             {
-                for (int i = 0; i < temp.Length; i++)
+                for (int i = 0; i < hits.Length; i++)
                 {
                     // IsBreak limits a throw to one window, even when one sweep hits several.
                     // SetBall clears it 1 second later.
-                    if (temp[i].transform.CompareTag("window") && !IsBreak)
+                    if (hits[i].transform.CompareTag("window") && !IsBreak)
                     {
                         // breakWin goes on the window's parent, because Breaks works on that
                         // parent's children.
-                        var temp1 = temp[i].transform.parent.gameObject.AddComponent<breakWin>();
-                        temp1.Breaks();
+                        hits[i].transform.parent.gameObject.AddComponent<breakWin>().Breaks();
                         Singleton.Instance.m_GameMgr.BreakNumer++;
                         Singleton.Instance.m_EventMgr.DisEvent(EventName.UpdateBreakNum, null);
                         IsBreak = true;
