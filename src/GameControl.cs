@@ -41,8 +41,7 @@ public class GameControl : MonoBehaviour
         }
         else
         {
-            var path = "Game/Stone/StoneItem";
-            GameObject objStone = Gutil.InstanceGameObject(path, gameObject);
+            GameObject objStone = Gutil.InstanceGameObject(PathMgr.pathStoneItem, gameObject);
             item = objStone.AddComponent<StoneItem>();
             item.Init();
         }

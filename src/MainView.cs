@@ -15,7 +15,7 @@ public class MainView : ViewBase
     Button btn_Start;
     public override void Init()
     {
-        m_MainUI = Gutil.InstanceGameObject("UI/MainUI", Singleton.Instance.m_UIMgr.GetCanvas().gameObject);
+        m_MainUI = Gutil.InstanceGameObject(PathMgr.pathMainUI, Singleton.Instance.m_UIMgr.GetCanvas().gameObject);
 
         btn_Start = Gutil.FindChirdInParent("btn_Start", m_MainUI.transform).GetComponent<Button>();
         btn_Start.onClick.AddListener(OnClickStart);

@@ -10,7 +10,7 @@ public class PathMgr
     /// </summary>
     public const string pathMainUI = "UI/MainUI";
     /// <summary>
-    /// Same path string that GameControl.BuildStone loads stones from.
+    /// Path that GameControl.BuildStone loads stones from.
     /// </summary>
     public const string pathStoneItem = "Game/Stone/StoneItem";
 }
